@@ -98,9 +98,10 @@ namespace UnityEngine
 		internal static readonly List<(float time, MonoBehaviour target, string name)> invokes = new List<(float, MonoBehaviour, string)>();
 		internal static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
 
-		// Begins a new scene with no objects, invokes or loads left from the last one.
+		// Begins a new scene with no objects, invokes, loads or level asked for left from the last one.
 		public static void NewScene ()
 		{
+			Application.levelAsked = -1;
 			objects.Clear();
 			invokes.Clear();
 			operations.Clear();
