@@ -1,2 +1,28 @@
-// The engine stand-in keeps static state, so the tests run one at a time.
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+// The engine stand-in keeps static state, so the tests run one at a time, each from a clean start.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public class Fresh
+{
+	public Fresh ()
+	{
+		PlayerPrefs.DeleteAll();
+		Time.timeScale = 1;
+		Input.held.Clear();
+		Application.quitAsked = false;
+		Application.urlOpened = null;
+		Advertisement.shown = admobe.bannerView.shown = admobe.interstitial.shown = 0;
+		ScoreController.score = ScoreController.totalScore = 0;
+	}
+
+	// The gameplay scene after its first frame and a click on a control button.
+	public static GameplayScene Playing (bool steering = true)
+	{
+		GameplayScene scene = new GameplayScene();
+		Engine.Frame();
+		Scene.Click(steering ? scene.controls.SteeringButton : scene.controls.ArrowButton);
+		return scene;
+	}
+}
