@@ -76,12 +76,7 @@ static void Gameplay ()
 		scene.controls.gameObject, scene.controls.ArrowControles, scene.controls.GameplayPanel, ui.PauseButton, ui.PausePanel, ui.levelFailPanel, ui.levelUpPanel, ui.LoadingPanel);
 	void Bus (string step) => Console.WriteLine($"{step,-22} brake {input.BrakeValue} paused {ui._BusPauseScript.pause} kinematic {scene.bus.GetComponent<Rigidbody>().isKinematic}"
 		+ $" door open {door.GetBool("DoorOpen")} at stop {scene.bus._BusControllerScript.atstop} waiting {scene.pickPoint.StopPassenger} arrived {scene.pickPoint.BusArrieved}");
-	void Van (string step)
-	{
-		Vector3 before = scene.van.Wheels[0].transform.up;
-		Engine.Frame(2);
-		Console.WriteLine($"{step,-22} van paused {scene.van.TrafficVan.moveRef.paused} wheels turning {(scene.van.Wheels[0].transform.up - before).magnitude > 0}");
-	}
+	void Van (string step) => Console.WriteLine($"{step,-22} wheels turning {scene.WheelsTurn()} van paused {scene.van.TrafficVan.moveRef.paused}");
 
 	Engine.Frame(2);
 	See("scene opens");
@@ -124,10 +119,8 @@ static void Gameplay ()
 	See($"Retry: asked {Application.levelAsked} slider {ui.LoadingPanel.GetComponent<UISlider>().value}");
 
 	Console.WriteLine("== gameplay scene (1) again");
-	scene = new GameplayScene();
+	scene = GameplayScene.Playing();
 	ui = scene.ui;
-	Engine.Frame();
-	Scene.Click(scene.controls.SteeringButton);
 	ui.LevelUP();
 	Engine.Frame(110);
 	See("level up");

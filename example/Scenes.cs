@@ -148,4 +148,21 @@ public class GameplayScene : Scene
 		obstacle.layer = 8;
 		obstacle.transform.position = new Vector3(0, 0, 10);
 	}
+
+	// The scene after its first frame and a click on a control button.
+	public static GameplayScene Playing (bool steering = true)
+	{
+		GameplayScene scene = new GameplayScene();
+		Engine.Frame();
+		Click(steering ? scene.controls.SteeringButton : scene.controls.ArrowButton);
+		return scene;
+	}
+
+	// Whether the van's wheels turn over the next two frames.
+	public bool WheelsTurn ()
+	{
+		Vector3 before = van.Wheels[0].transform.up;
+		Engine.Frame(2);
+		return (van.Wheels[0].transform.up - before).magnitude > 0;
+	}
 }

@@ -20,7 +20,7 @@ public class GameplayTests : Fresh
 		Assert.False(scene.ui._BusPauseScript.pause);
 		Assert.Equal(1, PlayerPrefs.GetInt("ControleOption"));
 
-		scene = Playing(steering: false);
+		scene = GameplayScene.Playing(steering: false);
 		Assert.False(Wheel(scene));
 		Assert.True(scene.controls.ArrowControles.activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("ControleOption"));
@@ -29,7 +29,7 @@ public class GameplayTests : Fresh
 	[Fact]
 	public void ScoreAndMusicFollowPlayAndFreezeWhilePaused ()
 	{
-		GameplayScene scene = Playing();
+		GameplayScene scene = GameplayScene.Playing();
 		ScoreController.score = 40;
 		Engine.Frame();
 		Assert.Equal("40", scene.ui._ScoreLabel.text);
@@ -44,7 +44,7 @@ public class GameplayTests : Fresh
 	[Fact]
 	public void PauseAndResume ()
 	{
-		GameplayScene scene = Playing();
+		GameplayScene scene = GameplayScene.Playing();
 		Scene.Click(scene.ui.PauseButton);
 		Assert.True(scene.ui.PausePanel.activeSelf);
 		Assert.Equal(0, Time.timeScale);
@@ -66,7 +66,7 @@ public class GameplayTests : Fresh
 		scene.ui.MyClick(scene.ui.PauseButton);
 		Assert.False(scene.ui.PausePanel.activeSelf);
 
-		scene = Playing(steering: false);
+		scene = GameplayScene.Playing(steering: false);
 		Scene.Click(scene.ui.PauseButton);
 		scene.ui.LevelFail();
 		Scene.Click(scene.ui.Resume_pause);
@@ -78,7 +78,7 @@ public class GameplayTests : Fresh
 	[Fact]
 	public void LevelFailPanelThenRetryAndHome ()
 	{
-		GameplayScene scene = Playing();
+		GameplayScene scene = GameplayScene.Playing();
 		scene.ui.LevelFail();
 		Engine.Frame(20);
 		Assert.False(scene.ui.levelFailPanel.activeSelf);
@@ -97,7 +97,7 @@ public class GameplayTests : Fresh
 	{
 		PlayerPrefs.SetInt("LevelNumber", 3);
 		PlayerPrefs.SetInt("LeveltoUnlock", 3);
-		GameplayScene scene = Playing();
+		GameplayScene scene = GameplayScene.Playing();
 		scene.ui.LevelUP();
 		Engine.Frame(95);
 		Assert.False(scene.ui.levelUpPanel.activeSelf);
@@ -109,7 +109,7 @@ public class GameplayTests : Fresh
 		Assert.Equal(1, Application.levelAsked);
 		Assert.True(scene.ui.GameManager.GetComponent<playerPositionHoldar>().Next_Level);
 
-		scene = Playing();
+		scene = GameplayScene.Playing();
 		Scene.Click(scene.ui.Home_LevelUP);
 		Assert.Equal(0, Application.levelAsked);
 		Assert.Equal(5, PlayerPrefs.GetInt("LeveltoUnlock"));
@@ -124,12 +124,12 @@ public class GameplayTests : Fresh
 		PlayerPrefs.SetInt("DontRepeate", 1);
 		PlayerPrefs.SetInt("LeveltoUnlock", 5);
 		PlayerPrefs.SetInt("LevelNumber", 3);
-		GameplayScene scene = Playing();
+		GameplayScene scene = GameplayScene.Playing();
 		Assert.Equal(1, PlayerPrefs.GetInt("LeveltoUnlock"));
 		Assert.Equal(0, PlayerPrefs.GetInt("DontRepeate"));
 
 		PlayerPrefs.SetInt("LeveltoUnlock", 5);
-		scene = Playing();
+		scene = GameplayScene.Playing();
 		Assert.Equal(5, PlayerPrefs.GetInt("LeveltoUnlock"));
 		Scene.Click(scene.ui.Next_LevelUP);
 		Assert.Equal(5, PlayerPrefs.GetInt("LeveltoUnlock"));
@@ -139,7 +139,7 @@ public class GameplayTests : Fresh
 	[Fact]
 	public void PickupHoldsTheBusUntilTheStopIsEmpty ()
 	{
-		GameplayScene scene = Playing();
+		GameplayScene scene = GameplayScene.Playing();
 		VehicleStandardInput input = GameObject.FindGameObjectWithTag("VehicleManager").GetComponent<VehicleStandardInput>();
 		Animator door = scene.bus.BusDoor.GetComponent<Animator>();
 		scene.bus.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 5);
@@ -164,7 +164,7 @@ public class GameplayTests : Fresh
 	[Fact]
 	public void DropOffHoldsTheBusUntilItIsEmpty ()
 	{
-		GameplayScene scene = Playing();
+		GameplayScene scene = GameplayScene.Playing();
 		Scene.Overlap(scene.bus.gameObject, scene.dropPoint);
 		Assert.True(scene.ui._BusPauseScript.pause);
 		GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>().BusEmpty = true;
@@ -176,7 +176,7 @@ public class GameplayTests : Fresh
 	[Fact]
 	public void BusStopRules ()
 	{
-		GameplayScene scene = Playing();
+		GameplayScene scene = GameplayScene.Playing();
 		scene.pickPoint.StopPassenger = 0;
 		scene.pickPoint.StopPassenger_Out();
 		Assert.Equal(0, scene.pickPoint.StopPassenger);
@@ -189,21 +189,14 @@ public class GameplayTests : Fresh
 		Assert.False(scene.pickPoint.BusArrieved);
 	}
 
-	static bool WheelsTurn (SmartRaycast van)
-	{
-		Vector3 before = van.Wheels[0].transform.up;
-		Engine.Frame(2);
-		return (van.Wheels[0].transform.up - before).magnitude > 0;
-	}
-
 	[Fact]
 	public void TrafficVanStopsForWhatIsAheadAndShiftsFromTheLeft ()
 	{
-		GameplayScene scene = Playing();
-		Assert.False(WheelsTurn(scene.van));
+		GameplayScene scene = GameplayScene.Playing();
+		Assert.False(scene.WheelsTurn());
 		Assert.True(scene.van.TrafficVan.moveRef.paused);
 		scene.obstacle.transform.position = new Vector3(-3, 0, 0);
-		Assert.True(WheelsTurn(scene.van));
+		Assert.True(scene.WheelsTurn());
 		Assert.False(scene.van.TrafficVan.moveRef.paused);
 		Assert.True(scene.van.transform.position.x < 0);
 	}
@@ -215,7 +208,7 @@ public class GameplayTests : Fresh
 		scene.obstacle.layer = 3;
 		Engine.Frame();
 		Scene.Click(scene.controls.SteeringButton);
-		Assert.True(WheelsTurn(scene.van));
+		Assert.True(scene.WheelsTurn());
 		Assert.False(scene.van.TrafficVan.moveRef.paused);
 	}
 }

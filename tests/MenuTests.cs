@@ -89,14 +89,14 @@ public class MenuTests : Fresh
 		Scene.Click(menu.PlayButton);
 		Assert.Equal(2, admobe.interstitial.shown);
 
-		GameplayScene game = Playing();
+		GameplayScene game = GameplayScene.Playing();
 		Scene.Click(game.ui.PauseButton);
 		Assert.Equal(1, UnityEngine.Advertisements.Advertisement.shown);
 		Scene.Click(game.ui.Resume_pause);
 		game.ui.LevelFail();
 		Engine.Frame(30);
 		Assert.Equal(3, admobe.interstitial.shown);
-		game = Playing();
+		game = GameplayScene.Playing();
 		game.ui.LevelUP();
 		Engine.Frame(110);
 		Assert.Equal(4, admobe.interstitial.shown);
@@ -108,7 +108,7 @@ public class MenuTests : Fresh
 		PlayerPrefs.SetInt("No Ads", 1);
 		Scene.Click(menu.PlayButton);
 		Assert.Equal(1, admobe.interstitial.shown);
-		GameplayScene game = Playing();
+		GameplayScene game = GameplayScene.Playing();
 		game.ui.LevelFail();
 		Engine.Frame(30);
 		Assert.Equal(1, admobe.interstitial.shown);

@@ -16,13 +16,4 @@ public class Fresh
 		Advertisement.shown = admobe.bannerView.shown = admobe.interstitial.shown = 0;
 		ScoreController.score = ScoreController.totalScore = 0;
 	}
-
-	// The gameplay scene after its first frame and a click on a control button.
-	public static GameplayScene Playing (bool steering = true)
-	{
-		GameplayScene scene = new GameplayScene();
-		Engine.Frame();
-		Scene.Click(steering ? scene.controls.SteeringButton : scene.controls.ArrowButton);
-		return scene;
-	}
 }
