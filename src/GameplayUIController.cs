@@ -68,7 +68,7 @@ public class GameplayUIController : MonoBehaviour {
         if(Time.timeScale != 0 ) {
 
             // The score label freezes while paused.
-            _ScoreLabel.text = string.Empty + ScoreController.score;
+            _ScoreLabel.text = "" + ScoreController.score;
 
         }
 

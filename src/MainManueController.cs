@@ -74,7 +74,7 @@ public class MainManueController : MonoBehaviour {
     void Update () {
 
 		// Refreshed every frame, so changes to ScoreController.totalScore show at once.
-		TotalCashLabel.text = string.Empty + ScoreController.totalScore;
+		TotalCashLabel.text = "" + ScoreController.totalScore;
 
         // Escape is also the Android back button. Holding it just keeps the exit window active.
         if (Input.GetKey("escape")) {
