@@ -48,7 +48,7 @@ public class BusStopAction : MonoBehaviour
                 gameObject.GetComponent<RigidbodyPause>().pause=true;
                 // Velocity is zeroed every step alongside the pause flag so the bus stays put
                 // while passengers board.
-                gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+                gameObject.GetComponent<Rigidbody>().velocity = Vector3.zero;
                 CarInputControle.BrakeValue = 1;
                 _AnimatorController.SetBool("DoorOpen", true);
             }
@@ -73,7 +73,7 @@ public class BusStopAction : MonoBehaviour
                 _AnimatorController.SetBool("DoorOpen", true);
                 _AnimatorController.SetBool("DoorClose", false);
                 gameObject.GetComponent<RigidbodyPause>().pause = true;
-                gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+                gameObject.GetComponent<Rigidbody>().velocity = Vector3.zero;
             }
             else if(GameControllerScript.BusEmpty = true)
             {

@@ -67,7 +67,7 @@ public class SmartRaycast : MonoBehaviour {
 		bool isRayLong = false;
 		// This is the van's local +Z expressed in world space. The AngleAxis turns about
 		// transform.up are relative to it.
-		Vector3 forward = transform.TransformDirection(new Vector3(0, 0, 1));
+		Vector3 forward = transform.TransformDirection(Vector3.forward);
 		RaycastHit hit;
 		float frontAvoid = 0f;
 		float leftTightAvoid = 0.0f;
